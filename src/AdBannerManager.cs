@@ -54,6 +54,12 @@ public class AdBannerManager : MonoBehaviour
 
 	private int _facebookBannerHeight = 50;
 
+	/// <summary>
+	/// Addresses of the geo-IP service and of the ads-config service that CheckCountry asks.
+	/// </summary>
+	public string countryServiceUrl = "http://api.wipmania.com/";
+	public string adsConfigServiceUrl = "https://ads-config.example/";
+
 	void Start ()
 	{
 
@@ -106,7 +112,7 @@ public class AdBannerManager : MonoBehaviour
 	{
 		Debug.Log ("MyAdLog  !!!!!!!! www CheckCountry  starting");
 	    // The reply is expected to carry the country code after a "<br>" marker.
-	    WWW wwwData = new WWW  ("http://api.wipmania.com/");
+	    WWW wwwData = new WWW  (countryServiceUrl);
 		yield return wwwData;
 
 		if (wwwData.error != null)
@@ -125,7 +131,7 @@ public class AdBannerManager : MonoBehaviour
 			string cID = wholeSentenceBeforeCID.Substring (wholeSentenceBeforeCID.IndexOf ("<br>") + 4);
 			Debug.Log ("MyAdLog  !!!!!!!! www get country code succeed   cID=" + cID);
 
-			WWW wwwData1 = new WWW ("https://ads-config.example/AdsConfig/FacebookAdsConfig.php?game=CharmHeroes&country=" + cID); 
+			WWW wwwData1 = new WWW (adsConfigServiceUrl + "AdsConfig/FacebookAdsConfig.php?game=CharmHeroes&country=" + cID); 
 			yield return wwwData1;
 
 			if (wwwData1.error != null)
