@@ -27,12 +27,35 @@ public class GameCube : MonoBehaviour
         _coY = _prevY = _lastY = y;
     }
 
-    public int GetCOX() { return _coX; }
-    public int GetCOY() { return _coY; }
-    public int GetPrevX() { return _prevX; }
-    public int GetPrevY() { return _prevY; }
-    public int GetLastX() { return _lastX; }
-    public int GetLastY() { return _lastY; }
+    public int GetCOX()
+    {
+        return _coX;
+    }
+
+    public int GetCOY()
+    {
+        return _coY;
+    }
+
+    public int GetPrevX()
+    {
+        return _prevX;
+    }
+
+    public int GetPrevY()
+    {
+        return _prevY;
+    }
+
+    public int GetLastX()
+    {
+        return _lastX;
+    }
+
+    public int GetLastY()
+    {
+        return _lastY;
+    }
 
     public bool IsPowerCube()
     {

@@ -79,33 +79,130 @@ public class StageManager : MonoBehaviour
         return _cubes[x, y] == POWER_CUBE_MARK;
     }
 
-    public bool BackgroundBlockMushroom2(int x, int y) { return _backgrounds[x, y] == Background.Mushroom2; }
-    public bool BackgroundBlockMushroom1(int x, int y) { return _backgrounds[x, y] == Background.Mushroom1; }
-    public bool BackgroundBlockMushroom(int x, int y) { return _backgrounds[x, y] == Background.Mushroom; }
-    public bool BackgroundBlankMushroom2Mud(int x, int y) { return _backgrounds[x, y] == Background.Mushroom2Mud; }
-    public bool BackgroundBlankMushroom2Mud1(int x, int y) { return _backgrounds[x, y] == Background.Mushroom2Mud1; }
-    public bool BackgroundBlankMushroom2Mud2(int x, int y) { return _backgrounds[x, y] == Background.Mushroom2Mud2; }
-    public bool BackgroundBlankMushroom1Mud(int x, int y) { return _backgrounds[x, y] == Background.Mushroom1Mud; }
-    public bool BackgroundBlankMushroom1Mud1(int x, int y) { return _backgrounds[x, y] == Background.Mushroom1Mud1; }
-    public bool BackgroundBlankMushroom1Mud2(int x, int y) { return _backgrounds[x, y] == Background.Mushroom1Mud2; }
-    public bool BackgroundBlankMushroomMud(int x, int y) { return _backgrounds[x, y] == Background.MushroomMud; }
-    public bool BackgroundBlankMushroomMud1(int x, int y) { return _backgrounds[x, y] == Background.MushroomMud1; }
-    public bool BackgroundBlankMushroomMud2(int x, int y) { return _backgrounds[x, y] == Background.MushroomMud2; }
-    public bool BackgroundBlockWall(int x, int y) { return _backgrounds[x, y] == Background.Wall; }
+    public bool BackgroundBlockMushroom2(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom2;
+    }
 
-    public void SetBackgroundBlockMushroom1(int x, int y) { _backgrounds[x, y] = Background.Mushroom1; }
-    public void SetBackgroundBlankMushroom1Mud(int x, int y) { _backgrounds[x, y] = Background.Mushroom1Mud; }
-    public void SetBackgroundBlankMushroom1Mud1(int x, int y) { _backgrounds[x, y] = Background.Mushroom1Mud1; }
-    public void SetBackgroundBlankMushroom1Mud2(int x, int y) { _backgrounds[x, y] = Background.Mushroom1Mud2; }
-    public void SetBackgroundBlankMushroomMud(int x, int y) { _backgrounds[x, y] = Background.MushroomMud; }
-    public void SetBackgroundBlankMushroomMud1(int x, int y) { _backgrounds[x, y] = Background.MushroomMud1; }
-    public void SetBackgroundBlankMushroomMud2(int x, int y) { _backgrounds[x, y] = Background.MushroomMud2; }
-    public void SetBackgroundMud(int x, int y) { _backgrounds[x, y] = Background.Mud; }
-    public void SetBackgroundMud1(int x, int y) { _backgrounds[x, y] = Background.Mud1; }
-    public void SetBackgroundMud2(int x, int y) { _backgrounds[x, y] = Background.Mud2; }
-    public void SetBackgroundBlank(int x, int y) { _backgrounds[x, y] = Background.Blank; }
+    public bool BackgroundBlockMushroom1(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom1;
+    }
+
+    public bool BackgroundBlockMushroom(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom;
+    }
+
+    public bool BackgroundBlankMushroom2Mud(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom2Mud;
+    }
+
+    public bool BackgroundBlankMushroom2Mud1(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom2Mud1;
+    }
+
+    public bool BackgroundBlankMushroom2Mud2(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom2Mud2;
+    }
+
+    public bool BackgroundBlankMushroom1Mud(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom1Mud;
+    }
+
+    public bool BackgroundBlankMushroom1Mud1(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom1Mud1;
+    }
+
+    public bool BackgroundBlankMushroom1Mud2(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Mushroom1Mud2;
+    }
+
+    public bool BackgroundBlankMushroomMud(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.MushroomMud;
+    }
+
+    public bool BackgroundBlankMushroomMud1(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.MushroomMud1;
+    }
+
+    public bool BackgroundBlankMushroomMud2(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.MushroomMud2;
+    }
+
+    public bool BackgroundBlockWall(int x, int y)
+    {
+        return _backgrounds[x, y] == Background.Wall;
+    }
+
+    public void SetBackgroundBlockMushroom1(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mushroom1;
+    }
+
+    public void SetBackgroundBlankMushroom1Mud(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mushroom1Mud;
+    }
+
+    public void SetBackgroundBlankMushroom1Mud1(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mushroom1Mud1;
+    }
+
+    public void SetBackgroundBlankMushroom1Mud2(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mushroom1Mud2;
+    }
+
+    public void SetBackgroundBlankMushroomMud(int x, int y)
+    {
+        _backgrounds[x, y] = Background.MushroomMud;
+    }
+
+    public void SetBackgroundBlankMushroomMud1(int x, int y)
+    {
+        _backgrounds[x, y] = Background.MushroomMud1;
+    }
+
+    public void SetBackgroundBlankMushroomMud2(int x, int y)
+    {
+        _backgrounds[x, y] = Background.MushroomMud2;
+    }
+
+    public void SetBackgroundMud(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mud;
+    }
+
+    public void SetBackgroundMud1(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mud1;
+    }
+
+    public void SetBackgroundMud2(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mud2;
+    }
+
+    public void SetBackgroundBlank(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Blank;
+    }
 
     // A one-stage mushroom that is hit becomes the last mushroom stage, the one that
     // BackgroundBlockMushroom reads.
-    public void SetBackgroundWall1(int x, int y) { _backgrounds[x, y] = Background.Mushroom; }
+    public void SetBackgroundWall1(int x, int y)
+    {
+        _backgrounds[x, y] = Background.Mushroom;
+    }
 }

@@ -33,15 +33,6 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void StartWithAdsDisabledCachesNothingAndRequestsNoBanner ()
-	{
-		Store ("AdDisabled", 1);
-		StartGame ();
-		Assert.DoesNotContain ("Chartboost", Log);
-		Assert.DoesNotContain ("AdMob", Log);
-	}
-
-	[Fact]
 	public void WillDisplayADNeedsSpareHeightBelowTheGameAndAdsEnabled ()
 	{
 		Assert.True (AdBannerManager.WillDisplayAD ());

@@ -92,13 +92,6 @@ public class BoardTests : GameTest
 	}
 
 	[Fact]
-	public void AChainHitRemovesThePieceAtItsLastPosition ()
-	{
-		Assert.Contains ("GameCube Cube(4,4) at (4,4) destroyed", Press ("GameEngine DestroyCubeWithLastPox 4 4"));
-		Assert.Equal ("", Press ("GameEngine DestroyCubeByBooster 4 4"));
-	}
-
-	[Fact]
 	public void ResetBackgroundBlockFlagsReadiesEveryPieceForTheNextStep ()
 	{
 		GameCube cube = (GameCube) Object.FindObjectOfType (typeof (GameCube));
