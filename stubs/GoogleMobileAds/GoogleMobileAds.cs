@@ -2,7 +2,6 @@
 // later frame, filled unless a test sets AdMobAd.NoFill; showing an interstitial consumes it and it
 // is then dismissed. Each step is logged.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -27,58 +26,41 @@ namespace GoogleMobileAds.Api
 		public string Message { get; set; }
 	}
 
+	/// <summary>
+	/// The request's targeting only steers which ad a real server picks; the stand-in keeps none.
+	/// </summary>
 	public class AdRequest
 	{
-		private readonly string targeting;
-
-		private AdRequest (string targeting)
-		{
-			this.targeting = targeting;
-		}
-
-		public override string ToString ()
-		{
-			return targeting;
-		}
-
 		public class Builder
 		{
-			private readonly List<string> targeting = new List<string> ();
-
 			public Builder AddKeyword (string keyword)
 			{
-				return Add ("keyword " + keyword);
+				return this;
 			}
 
 			public Builder SetGender (Gender gender)
 			{
-				return Add ("gender " + gender);
+				return this;
 			}
 
 			public Builder SetBirthday (DateTime birthday)
 			{
-				return Add ("birthday " + birthday.ToString ("yyyy-MM-dd"));
+				return this;
 			}
 
 			public Builder TagForChildDirectedTreatment (bool tag)
 			{
-				return Add ("child-directed " + tag);
+				return this;
 			}
 
 			public Builder AddExtra (string key, string value)
 			{
-				return Add (key + " " + value);
+				return this;
 			}
 
 			public AdRequest Build ()
 			{
-				return new AdRequest (string.Join (", ", targeting));
-			}
-
-			private Builder Add (string item)
-			{
-				targeting.Add (item);
-				return this;
+				return new AdRequest ();
 			}
 		}
 	}
@@ -110,7 +92,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd (AdRequest request)
 		{
-			Debug.Log (description + ": loads (" + request + ")");
+			Debug.Log (description + ": loads");
 			EngineLoop.Later (() => {
 				if (destroyed)
 					return;
