@@ -127,8 +127,8 @@ public class AdBannerManager : MonoBehaviour
 			string wholeSentenceBeforeCID = wwwData.text;
 
 			// Takes everything after the first "<br>". If the marker is missing, IndexOf gives -1
-			// and the text from index 3 on is sent as the country.
-			string cID = wholeSentenceBeforeCID.Substring (wholeSentenceBeforeCID.IndexOf ("<br>") + 4);
+			// and the text from index 3 on (none, in a shorter reply) is sent as the country.
+			string cID = wholeSentenceBeforeCID.Substring (System.Math.Min (wholeSentenceBeforeCID.IndexOf ("<br>") + 4, wholeSentenceBeforeCID.Length));
 			Debug.Log ("MyAdLog  !!!!!!!! www get country code succeed   cID=" + cID);
 
 			WWW wwwData1 = new WWW (adsConfigServiceUrl + "AdsConfig/FacebookAdsConfig.php?game=CharmHeroes&country=" + cID); 
@@ -245,7 +245,18 @@ public class AdBannerManager : MonoBehaviour
 
 		if (adBannerView != null)
 		{
-			adBannerView.Show (Screen.height / 2 - 50);
+			adBannerView.Show (Screen.height / DisplayMetricsAndroid.ScaledDensity - 50f);
+		}
+		// DisableAd disposed the Facebook banner, so a new one is requested.
+		else if (facebookAdsAllowedFlag && WillDisplayAD ())
+		{
+			RequestFacebookBanner ();
+		}
+
+		// A Start with ads disabled skipped the full-screen ads; they are set up now.
+		if (interstitial == null)
+		{
+			InterstitialADInit ();
 		}
 	}
 

@@ -399,7 +399,8 @@ public partial class GameEngine : MonoBehaviour
             MusicManager.GetInstance().PlaySE(SoundData.EffectClipName.MOVE_06, VIEW_WINDOW_MOVE_INIT_SPEED, 4);
             NotifyWallDestroyed(xCo, yCo, xCo, yCo);
         }
-        else
+        // A wall cell shields its piece, as in DestroyCubeByBooster.
+        else if (!StageManager.GetInstance().BackgroundBlockWall(xCo, yCo))
         {
             // No obstacle remained, so the piece whose last position is this cell is destroyed.
             // Marking the cell afterwards keeps later chain hits in this pass from touching it. If

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using AudienceNetwork;
 using ChartboostSDK;
 using GoogleMobileAds.Api;
@@ -68,12 +69,23 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void DisableAdDisposesTheFacebookBanner ()
+	public void DisableAdDisposesTheFacebookBannerAndEnableAdShowsANewOne ()
 	{
 		Store (FACEBOOK_RECORD, 1);
 		StartGame ();
 		Assert.Contains (FACEBOOK_BANNER + "disposed", Press ("AdBannerManager DisableAd"));
-		Assert.DoesNotContain (FACEBOOK_BANNER + "shown", Press ("AdBannerManager EnableAd"));
+		Assert.Contains (FACEBOOK_BANNER + "shown at y 670", Press ("AdBannerManager EnableAd"));
+	}
+
+	[Fact]
+	public void EnableAdAfterAStartWithAdsDisabledReadiesTheFullScreenAds ()
+	{
+		Store ("AdDisabled", 1);
+		StartGame ();
+		Press ("AdBannerManager EnableAd");
+		string log = Press ("AdBannerManager ShowInterstitialAD");
+		Assert.Contains ("Chartboost: interstitial at Default shown full screen", log);
+		Assert.DoesNotContain ("Exception", log);
 	}
 
 	[Fact]
@@ -197,11 +209,18 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void AdSettingsReachTheAndroidBridge ()
+	public void AdSettingsReachTheAndroidBridgeOnlyOnAndroid ()
 	{
 		AdSettings.AddTestDevice ("device-hash");
 		AdSettings.SetUrlPrefix ("http://prefix/");
 		Assert.Contains ("Audience Network (Android): test device device-hash", Log);
 		Assert.Contains ("Audience Network (Android): url prefix http://prefix/", Log);
+		// The bridge is chosen once, so the choice on another platform is asked of its maker.
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		IAdSettingsBridge other = (IAdSettingsBridge) typeof (AdSettings).Assembly.GetType ("AudienceNetwork.AdSettingsBridge")
+			.GetMethod ("createInstance", BindingFlags.NonPublic | BindingFlags.Static).Invoke (null, null);
+		Application.platform = RuntimePlatform.Android;
+		other.addTestDevice ("other-device");
+		Assert.DoesNotContain ("other-device", Log);
 	}
 }

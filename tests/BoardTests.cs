@@ -65,9 +65,10 @@ public class BoardTests : GameTest
 	}
 
 	[Fact]
-	public void AWallShieldsItsPieceFromABooster ()
+	public void AWallShieldsItsPieceFromABoosterAndAChainHit ()
 	{
 		Assert.Equal ("", Press ("GameEngine DestroyCubeByBooster 0 3"));
+		Assert.Equal ("", Press ("GameEngine DestroyCubeWithLastPox 0 3"));
 	}
 
 	[Fact]

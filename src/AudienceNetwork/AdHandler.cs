@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using UnityEngine;
 using AudienceNetwork;
 
@@ -8,8 +8,8 @@ namespace AudienceNetwork
 	/** Internal implementation class for handling callbacks on the main UI thread. */
 	public class AdHandler : MonoBehaviour {
 
-		// All queued actions are executed on the main thread in each frame.
-		private static readonly Queue<Action> executeOnMainThreadQueue = new Queue<Action>();
+		// Actions may be queued from the SDK's own threads; all run on the main thread in each frame.
+		private static readonly ConcurrentQueue<Action> executeOnMainThreadQueue = new ConcurrentQueue<Action>();
 
 		/// <summary>
 		/// The queue is static, so every AdHandler shares it, and whichever one updates first runs
@@ -22,9 +22,10 @@ namespace AudienceNetwork
 		void Update() {
 
 			// Actions queued while draining also run in this same frame.
-			while (executeOnMainThreadQueue.Count > 0)
+			Action action;
+			while (executeOnMainThreadQueue.TryDequeue(out action))
 			{
-				executeOnMainThreadQueue.Dequeue().Invoke();
+				action.Invoke();
 			}
 
 		}

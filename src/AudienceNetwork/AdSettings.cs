@@ -1,7 +1,7 @@
 using UnityEngine;
 /** @cond */
 namespace AudienceNetwork {
-	// AdSettings class -- no-op in the OSX editor.
+	// AdSettings class -- no-op on every platform but Android.
 	public class AdSettings {
 		// Add a test device with a Hashed Device Id.
 		public static void AddTestDevice(string deviceID) {
@@ -29,12 +29,12 @@ namespace AudienceNetwork {
 
 		// delegate static class instance creation so we can do platform checks etc.
 		static IAdSettingsBridge createInstance() {
-			// Every platform other than the OSX editor gets the Android bridge.
-			if (Application.platform != RuntimePlatform.OSXEditor) {
+			// Only Android gets the Android bridge.
+			if (Application.platform == RuntimePlatform.Android) {
 				// return an instance that does platform wizardry
 				return new AdSettingsBridgeAndroid ();
 			} else {
-				// return a dummy instance for the editor
+				// return a dummy instance for the editor and other platforms
 				return new AdSettingsBridge ();
 			}
 		}

@@ -154,7 +154,8 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXEditor,
-		Android
+		Android,
+		IPhonePlayer
 	}
 
 	public static class Application
