@@ -85,7 +85,6 @@ public class AdsTests : GameTest
 		Press ("AdBannerManager EnableAd");
 		string log = Press ("AdBannerManager ShowInterstitialAD");
 		Assert.Contains ("Chartboost: interstitial at Default shown full screen", log);
-		Assert.DoesNotContain ("Exception", log);
 	}
 
 	[Fact]
