@@ -16,8 +16,8 @@ public class AdBannerManager : MonoBehaviour
 	private const string RECORD_NAME = "AdDisabled";
 	public const int DEFINE_BANNER_HEIGHT = 85;
 	/// <summary>
-	/// Rotation order is 1 to 3. INTERSTITIAL_TYPE_MAX is one past the last type; the wrap check in
-	/// ShowInterstitialAD uses the literal 4.
+	/// Rotation order is 1 to 3. INTERSTITIAL_TYPE_MAX is one past the last type, where
+	/// ShowInterstitialAD wraps back to the first.
 	/// </summary>
 	private const int INTERSTITIAL_TYPE_CB = 1;
 	private const int INTERSTITIAL_TYPE_FACEBOOK = 2;
@@ -362,8 +362,8 @@ public class AdBannerManager : MonoBehaviour
 				}
 				// Wraps 3 back to 1 so the search runs in a circle.
 				nextType++;
-				if (nextType >= 4)
-					nextType = 1;
+				if (nextType >= INTERSTITIAL_TYPE_MAX)
+					nextType = INTERSTITIAL_TYPE_CB;
 			}
 
 			// ADSType tells which network was just shown. 0 means none had an ad ready, so all
@@ -378,7 +378,7 @@ public class AdBannerManager : MonoBehaviour
 				ChartboostSDK.CBExternal.cacheInterstitial (ChartboostSDK.CBLocation.Default);
 				break;
 
-			case 1://only cb ads has shown 
+			case INTERSTITIAL_TYPE_CB://only cb ads has shown 
 				//request admob and fb ads
 				Debug.Log ("MyAdLog  MMMMMMMMMMM  start cache CB and unity and Admob");
 
@@ -397,7 +397,7 @@ public class AdBannerManager : MonoBehaviour
 				RequestFacebookInterstitial ();
 				break;
 
-			case 2://only facebook ads has shown 
+			case INTERSTITIAL_TYPE_FACEBOOK://only facebook ads has shown 
 				Debug.Log ("MyAdLogMMMMMMMMMMM  start cache CB and Admob");
 				if (!ChartboostSDK.CBExternal.hasInterstitial (ChartboostSDK.CBLocation.Default))
 				{
@@ -412,7 +412,7 @@ public class AdBannerManager : MonoBehaviour
 				break;
 
 
-			case 3://only ADmob ads has shown
+			case INTERSTITIAL_TYPE_ADMOB://only ADmob ads has shown
 				Debug.Log ("MyAdLogMMMMMMMMMMM  start cache CB and Upsight");
 				if (!ChartboostSDK.CBExternal.hasInterstitial (ChartboostSDK.CBLocation.Default))
 				{
