@@ -168,10 +168,7 @@ public class AdBannerManager : MonoBehaviour
 	public static bool WillDisplayAD ()
 	{
 
-		int adDisabled = 0;
-		adDisabled = PlayerPrefs.GetInt (RECORD_NAME);
-
-		if (adDisabled == 1)
+		if (PlayerPrefs.GetInt (RECORD_NAME) == 1)
 			return false;
 
 		// Scales the screen to a width of 640 and halves the height left over above 960. For
@@ -192,10 +189,7 @@ public class AdBannerManager : MonoBehaviour
 	public static bool IsAdDisabled ()
 	{
 
-		int adDisabled = 0;
-		adDisabled = PlayerPrefs.GetInt (RECORD_NAME);
-
-		if (adDisabled == 1)
+		if (PlayerPrefs.GetInt (RECORD_NAME) == 1)
 			return true;
 		else
 			return false;
@@ -474,8 +468,7 @@ public class AdBannerManager : MonoBehaviour
 		}
 			
 
-		AdView adview = new AdView (facebookBannerId, AudienceNetwork.AdSize.BANNER_HEIGHT_50);
-		adBannerView = adview;
+		adBannerView = new AdView (facebookBannerId, AudienceNetwork.AdSize.BANNER_HEIGHT_50);
 
 		adBannerView.Register (this.gameObject);
 
@@ -512,7 +505,7 @@ public class AdBannerManager : MonoBehaviour
 			Debug.Log ("MyAdLogAd view clicked.");
 		});
 
-		adview.LoadAd ();
+		adBannerView.LoadAd ();
 	}
 
 	/////////////////////////////////////////////////
