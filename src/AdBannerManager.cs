@@ -112,33 +112,33 @@ public class AdBannerManager : MonoBehaviour
 	{
 		Debug.Log ("MyAdLog  !!!!!!!! www CheckCountry  starting");
 	    // The reply is expected to carry the country code after a "<br>" marker.
-	    WWW wwwData = new WWW  (countryServiceUrl);
-		yield return wwwData;
+	    WWW wwwCountryData = new WWW  (countryServiceUrl);
+		yield return wwwCountryData;
 
-		if (wwwData.error != null)
+		if (wwwCountryData.error != null)
 		{
-			Debug.Log ("MyAdLog  !!!!!!!! www get country code error:" + wwwData.error);
+			Debug.Log ("MyAdLog  !!!!!!!! www get country code error:" + wwwCountryData.error);
 		}
 		else
 		{
 
 
-			Debug.Log ("MyAdLog  !!!!!!!! www get country code succeed   text=" + wwwData.text);
-			string wholeSentenceBeforeCID = wwwData.text;
+			Debug.Log ("MyAdLog  !!!!!!!! www get country code succeed   text=" + wwwCountryData.text);
+			string wholeSentenceBeforeCID = wwwCountryData.text;
 
 			// Takes everything after the first "<br>". If the marker is missing, IndexOf gives -1
 			// and the text from index 3 on (none, in a shorter reply) is sent as the country.
 			string cID = wholeSentenceBeforeCID.Substring (System.Math.Min (wholeSentenceBeforeCID.IndexOf ("<br>") + 4, wholeSentenceBeforeCID.Length));
 			Debug.Log ("MyAdLog  !!!!!!!! www get country code succeed   cID=" + cID);
 
-			WWW wwwData1 = new WWW (adsConfigServiceUrl + "AdsConfig/FacebookAdsConfig.php?game=CharmHeroes&country=" + cID); 
-			yield return wwwData1;
+			WWW wwwConfigData = new WWW (adsConfigServiceUrl + "AdsConfig/FacebookAdsConfig.php?game=CharmHeroes&country=" + cID); 
+			yield return wwwConfigData;
 
-			if (wwwData1.error != null)
-				Debug.Log ("MyAdLog  !!!!!!!! www get ads config error:" + wwwData1.error);
+			if (wwwConfigData.error != null)
+				Debug.Log ("MyAdLog  !!!!!!!! www get ads config error:" + wwwConfigData.error);
 			else
 			{
-				string res = wwwData1.text.Trim ();
+				string res = wwwConfigData.text.Trim ();
 
 				Debug.Log ("MyAdLog  !!!!!!!! www get country code succeed   res=" + res);
 
